@@ -1,0 +1,7 @@
+namespace CSProxy
+{
+    /// <summary>
+    /// Delivers one captured image per call.
+    /// </summary>
+    public delegate void ImageEventHandler(CSImage image);
+}

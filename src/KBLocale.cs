@@ -1,0 +1,8 @@
+namespace CSProxy
+{
+    public enum KBLocale
+    {        
+        ENGLISH = 0,
+        FRENCH = 1,        
+    }
+}

@@ -1,0 +1,7 @@
+namespace CSProxy
+{
+    /// <summary>
+    /// Delivers video data, one CSVideo per call.
+    /// </summary>
+    public delegate void VideoEventHandler(CSVideo video);
+}

@@ -8,49 +8,6 @@ using System.Drawing;
 
 namespace CSProxy
 {
-    #region Delegates
-    /// <summary>
-    /// Delegate type for handling PnP events.
-    /// </summary>
-    /// <param name="pnPState">PnPState indicating the state - attached or detached, changed</param>
-    /// <param name="scanner">The scanner object associated with this PnP event.</param>
-    public delegate void PnPEventHandler(PnPState pnPState, Scanner scanner);
-    /// <summary>
-    /// Delegate type for handling Barcode events.
-    /// </summary>
-    /// <param name="barcode">CSBarcode object containing the barcode data, type and scanner info.</param>
-    public delegate void BarcodeEventHandler(CSBarcode barcode);
-    /// <summary>
-    /// Delegate type for handling Image events.
-    /// </summary>
-    /// <param name="image">CSImage object containing the image data, type and scanner info.</param>
-    public delegate void ImageEventHandler(CSImage image);
-    /// <summary>
-    /// Delegate type for handling Video events.
-    /// </summary>
-    /// <param name="video">CSVideo object containing the Video data, type and scanner info.</param>
-    public delegate void VideoEventHandler(CSVideo video);
-    /// <summary>
-    /// Delegate type for handling FirmwareUpdate events.
-    /// </summary>
-    /// <param name="firmwareUpdate">CSFirmwareUpdateEvent object containing the Firmware update event data.</param>
-    public delegate void FirmwareUpdateEventHandler(CSFirmwareUpdateEvent firmwareUpdate);
-    /// <summary>
-    /// Delegate type for handling CommadResponse events.
-    /// </summary>
-    /// <param name="commandResponse">CSCommadResponseEvent object containing the command response event data.</param>
-    public delegate void CommandResponseEventHandler(CSCommadResponseEvent commandResponse);
-    /// <summary>
-    /// Delegate type for handling IO events.
-    /// </summary>
-    public delegate void IOEventHandler();
-    /// <summary>
-    /// Delegate type for handling Notification events.
-    /// </summary>
-    /// <param name="type">NotificationTypes</param>
-    /// <param name="scanner">The scanner object associated with this PnP event.</param>
-    public delegate void NotificationEventHandler(NotificationTypes type, Scanner scanner);
-    #endregion
     /// <summary>
     /// CoreScannerProxy handles all communication with the CoreScanner server.
     /// It interfaces with the server through the COM interface via CCoreScanner COM object exposed by the CoreScanner server.
@@ -205,6 +162,23 @@ namespace CSProxy
         }
         #endregion Events
         #region Accessors
+        /// <summary>
+        /// Creates the scanner service object and the XMLProcessor, and joins the service's events
+        /// to their handlers.
+        /// </summary>
+        private CoreScannerProxy()
+        {
+            _CoreScanner = new CCoreScannerClass();
+            _XMLProcessor = new XMLProcessor();
+            _CoreScanner.PNPEvent += OnPNPEvent;
+            _CoreScanner.BarcodeEvent += OnBarcodeEvent;
+            _CoreScanner.ImageEvent += OnImageEvent;
+            _CoreScanner.VideoEvent += OnVideoEvent;
+            _CoreScanner.ScanRMDEvent += OnScanRMDEvent;
+            _CoreScanner.CommandResponseEvent += OnCommandResponseEvent;
+            _CoreScanner.IOEvent += OnIOEvent;
+            _CoreScanner.NotificationEvent += OnNotificationEvent;
+        }
         /// <summary>
         /// Singleton implementation
         /// </summary>
@@ -768,7 +742,7 @@ namespace CSProxy
                 _CoreScanner.ExecCommand(opCode, ref inXML, out outXML, out operationResult);
                 if (outXML != null)
                 {
-                    XMLProcessor.ProcessKBEmulatorSettings(outXML, kBEmulation);
+                    XMLProcessor.ProcessKBEmulatorSettings(outXML, ref kBEmulation);
                 }
             }
 

@@ -441,7 +441,7 @@ namespace CSProxy
             return scnScanner;
         }
 
-        internal void ProcessKBEmulatorSettings(string outXML, CSKBEmulation kBEmulation)
+        internal void ProcessKBEmulatorSettings(string outXML, ref CSKBEmulation kBEmulation)
         {
             m_XMLDoc = XDocument.Parse(outXML);
             bool asActive = false;
@@ -640,7 +640,7 @@ namespace CSProxy
             {
                 switch (opcode)
                 {
-                    case (int)ScannerMethodOpcode.ATTR_GETALL:
+                    case (int)ScannerMethods.ATTR_GETALL:
                         commandResponse.Method = ScannerMethods.ATTR_GETALL;
                         // For a get-all response every attribute element is an ID entry, so the
                         // document-wide count sizes the ID array.
@@ -653,7 +653,7 @@ namespace CSProxy
                                                                        numberOfAttributes);
                         break;
 
-                    case (int)ScannerMethodOpcode.ATTR_GET:
+                    case (int)ScannerMethods.ATTR_GET:
                         commandResponse.Method = ScannerMethods.ATTR_GET;
                         numberOfAttributes = m_XMLDoc.Element("outArgs")
                                                      .Element("arg-xml")
@@ -670,7 +670,7 @@ namespace CSProxy
                                                                        numberOfAttributes);
                         break;
 
-                    case (int)ScannerMethodOpcode.ATTR_GETNEXT:
+                    case (int)ScannerMethods.ATTR_GETNEXT:
                         commandResponse.Method = ScannerMethods.ATTR_GETNEXT;
                         // GETNEXT returns one attribute. If several appear, the last one's values
                         // remain.

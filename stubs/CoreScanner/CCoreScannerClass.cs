@@ -40,11 +40,11 @@ namespace CoreScanner
         public string GUID = Guid.NewGuid().ToString("N").ToUpper();
         public List<SimulatedScanner> AuxScanners = new List<SimulatedScanner>();
         public SortedDictionary<int, SimulatedAttribute> Attributes = new SortedDictionary<int, SimulatedAttribute>();
-        public bool ScanEnabled = true;
+        internal bool ScanEnabled = true;
         /// <summary>
         /// 1 barcode, 2 image, 3 video: the codes of the notification that reports a mode change.
         /// </summary>
-        public short Mode = 1;
+        internal short Mode = 1;
 
         public SimulatedScanner(string type, string model, string serialNumber, string firmware, string dom, string configName)
         {
@@ -58,7 +58,7 @@ namespace CoreScanner
             AddAttribute(0x4e24, "S", "R", firmware);
         }
 
-        public void AddAttribute(int id, string dataType, string permission, string value)
+        private void AddAttribute(int id, string dataType, string permission, string value)
         {
             Attributes[id] = new SimulatedAttribute { Id = id, DataType = dataType, Permission = permission, Value = value };
         }

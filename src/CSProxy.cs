@@ -1301,7 +1301,7 @@ namespace CSProxy
                     sb.Append("1");
                 sb.Append("</arg-int></cmdArgs></inArgs>");
                 int opCode;
-                if (filePath.EndsWith(".DAT"))
+                if (filePath.EndsWith(".DAT", StringComparison.OrdinalIgnoreCase))
                     opCode=(int)Constants.ScannerCommands.LOAD_TOKEN_PAIR_FILE;// opCode 
                 else
                     opCode=(int)Constants.ScannerCommands.FIRMWARE_UPDATE;// opCode 

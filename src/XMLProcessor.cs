@@ -384,15 +384,15 @@ namespace CSProxy
             // Populate auxiliary scanners
 
 
-            if ( xEl_scanner.Descendants("scanner") != null)
+            if ( xEl_scanner.Elements("scanner") != null)
             {
                 // The list is always created, so a scanner without aux scanners gets an empty
                 // list, not null.
                 scnNewScanner.AuxiliaryScanners = new List<Scanner>();
                 int scannerCounter = 0;
-                // Descendants returns aux scanners at every depth, not just direct children, and
-                // each one is populated recursively.
-                foreach (XElement xEl_aux_scanner in xEl_scanner.Descendants("scanner"))
+                // Only direct children are taken here; each one is populated recursively, so
+                // deeper aux scanners sit under their own parent.
+                foreach (XElement xEl_aux_scanner in xEl_scanner.Elements("scanner"))
                 {
                     Scanner auxScanner = new Scanner();
                     scnNewScanner.AuxiliaryScanners.Add(auxScanner);

@@ -142,7 +142,8 @@ namespace CSProxy.Tests
                 Assert.Equal(AuxDevice.ID, stages.Last().ReceivingScanner.ID);
 
                 stages.Clear();
-                Assert.Equal(Status.E_FW_READ_FAILED_DATFILE, Scanner.UpdateFirmware(file + ".missing", false));
+                Assert.Equal(Status.E_FW_READ_FAILED_DATFILE, Scanner.UpdateFirmware(file + ".missing.dat", false));
+                Assert.Equal((int)ScannerMethods.UPDATE_FIRMWARE_FROM_DAT, CCoreScannerClass.LastOpcode);
                 Assert.Empty(stages);
                 Assert.Equal(Status.S_SUCCESS, Scanner.AbortUpdateFirmware());
                 Assert.Equal(Status.S_SUCCESS, Scanner.LaunchNewFirmware());

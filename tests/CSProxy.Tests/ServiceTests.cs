@@ -74,11 +74,16 @@ namespace CSProxy.Tests
         [Fact]
         public void DeviceTopologyNestsTheAuxScanners()
         {
+            SimulatedScanner nestedAux = new SimulatedScanner("SNAPI", "CS4070", "S300", "PAACGS00", "05May21", "CFG-C");
+            AuxDevice.AuxScanners.Add(nestedAux);
+            CCoreScannerClass.Detach(Device.ID);
+            CCoreScannerClass.Attach(Device);
             List<Scanner> topology;
             Assert.Equal(Status.S_SUCCESS, Proxy.GetDeviceTopology(out topology));
             Scanner parent = topology.Single(s => s.ID == Device.ID);
             Assert.Equal(new[] { AuxDevice.ID }, parent.AuxiliaryScanners.Select(s => s.ID));
             Assert.Equal("LI4278", parent.AuxiliaryScanners[0].Model);
+            Assert.Equal(new[] { nestedAux.ID }, parent.AuxiliaryScanners[0].AuxiliaryScanners.Select(s => s.ID));
         }
 
         [Fact]

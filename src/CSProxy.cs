@@ -189,7 +189,7 @@ namespace CSProxy
             {
                 if (_Instance == null)
                 {
-                    _Instance = new CSProxy.CoreScannerProxy();
+                    _Instance = new CoreScannerProxy();
                 }
                 return _Instance;
             }
@@ -294,7 +294,6 @@ namespace CSProxy
         private void OnVideoEvent(short eventType, int size, ref object videoData, ref string scannerData)
         {
             Array videoBytes = (Array)videoData;
-            long length = videoBytes.LongLength;
 
             byte[] data = new byte[size];
             // copy data
@@ -497,7 +496,7 @@ namespace CSProxy
             // get the count of scanners passed as a filter
             for (int i = 0; i < arScannerTypes.Length; i++)
             {
-                if (arScannerTypes[i] != (int)(Constants.ScannerTypess.SCANNER_TYPE_NONE))
+                if (arScannerTypes[i] != (int)(Constants.ScannerTypes.SCANNER_TYPE_NONE))
                 {
                     count++;
                 }
@@ -524,12 +523,12 @@ namespace CSProxy
                 // register all events
                 short[] events = new short[]
                 { 
-                    16,
-                    1,
-                    2,
-                    4,
-                    8,
-                    32
+                    (short)ScannerEvents.PNP,
+                    (short)ScannerEvents.BARCODE,
+                    (short)ScannerEvents.IMAGE,
+                    (short)ScannerEvents.VIDEO,
+                    (short)ScannerEvents.RMD,
+                    (short)ScannerEvents.OTHER
                 };
 
                 RegisterForEvents(events);
@@ -629,7 +628,7 @@ namespace CSProxy
                 argXML.Append(sb);
                 argXML.Append("</arg-int></cmdArgs></inArgs>");
 
-                int opCode = 1002;
+                int opCode = (int)ScannerMethods.UNREGISTER_FOR_EVENTS;
                 string outXML;
                 string inXML = argXML.ToString();
 
@@ -1077,7 +1076,7 @@ namespace CSProxy
                 sb.Append("</attrib_list></arg-xml></cmdArgs></inArgs>");
                 // OpCode value
                 string inXML = sb.ToString();
-                int opCode = 2016;
+                int opCode = (int)ScannerMethods.DEVICE_SET_PARAMETERS;
                 // call the scanner service with given parameters
                 _CoreScanner.ExecCommand(opCode, ref inXML, out outXML, out operationResult);        
             }
@@ -1302,7 +1301,7 @@ namespace CSProxy
                 sb.Append("</arg-int></cmdArgs></inArgs>");
                 int opCode;
                 if (filePath.EndsWith(".DAT", StringComparison.OrdinalIgnoreCase))
-                    opCode=(int)Constants.ScannerCommands.LOAD_TOKEN_PAIR_FILE;// opCode 
+                    opCode=(int)Constants.ScannerCommands.FIRMWARE_UPDATE_FROM_DAT;// opCode 
                 else
                     opCode=(int)Constants.ScannerCommands.FIRMWARE_UPDATE;// opCode 
                 string inXML = sb.ToString();

@@ -37,8 +37,7 @@ namespace CSProxy
             GO_TO_BARCODE_MODE = ScannerMethods.DEVICE_CAPTURE_BARCODE,
             LIVE_VIDEO = ScannerMethods.DEVICE_CAPTURE_VIDEO,
             LAUNCH_NEW_FIRMWARE = ScannerMethods.START_NEW_FIRMWARE,
-            // UpdateFirmware sends this one for a .DAT file.
-            LOAD_TOKEN_PAIR_FILE = ScannerMethods.UPDATE_FIRMWARE_FROM_DAT,
+            FIRMWARE_UPDATE_FROM_DAT = ScannerMethods.UPDATE_FIRMWARE_FROM_DAT,
             FIRMWARE_UPDATE = ScannerMethods.UPDATE_FIRMWARE_FROM_PLUGIN,
             TUNNELED_FIRMWARE_UPDATE = ScannerMethods.TUNNELED_FIRMWARE_UPDATE,
             SET_ACTION = ScannerMethods.SET_ACTION,
@@ -77,7 +76,7 @@ namespace CSProxy
         /// <summary>
         /// The empty entry that Open does not count.
         /// </summary>
-        internal enum ScannerTypess
+        internal enum ScannerTypes
         {
             SCANNER_TYPE_NONE = 0
         }

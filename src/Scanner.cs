@@ -156,7 +156,7 @@ namespace CSProxy
             ScannerAttribute scannerAttribute;
 
             // The reads are synchronous, so the value is available as soon as the call returns.
-            if (GetAttribute(_ATTR_ID_CONFIG, false, out scannerAttribute) == CSProxy.Status.S_SUCCESS)
+            if (GetAttribute(_ATTR_ID_CONFIG, false, out scannerAttribute) == Status.S_SUCCESS)
             {
                 // A successful status can still come with a null attribute, so it is checked
                 // before use.
@@ -166,14 +166,14 @@ namespace CSProxy
                     ConfigName = scannerAttribute.Value.ToString();
                 }
             }
-            if (GetAttribute(_ATTR_ID_FW, false, out scannerAttribute) == CSProxy.Status.S_SUCCESS)
+            if (GetAttribute(_ATTR_ID_FW, false, out scannerAttribute) == Status.S_SUCCESS)
             {
                 if (scannerAttribute != null)
                 {
                     Firmware = scannerAttribute.Value.ToString();
                 }
             }
-            if (GetAttribute(_ATTR_ID_DOM, false, out scannerAttribute) == CSProxy.Status.S_SUCCESS)
+            if (GetAttribute(_ATTR_ID_DOM, false, out scannerAttribute) == Status.S_SUCCESS)
             {
                 if (scannerAttribute != null)
                 {

@@ -7,7 +7,6 @@ namespace CSProxy
     /// </summary>
     public class CSImage
     {
-        // Methods
         /// <summary>
         /// Initializes a new instance of the <see cref="CSProxy.CSImage" /> class.
         /// </summary>
@@ -36,7 +35,6 @@ namespace CSProxy
         }
 
 
-        // Properties
         /// <summary>Gets or sets format.</summary>
         /// <value>format</value>
         public ImageFormat Format
@@ -95,7 +93,6 @@ namespace CSProxy
             }
         }
 
-        // Fields
         private ImageFormat m_Format;
         private Image m_Image;
         /// <summary>
